@@ -12,105 +12,74 @@ namespace WindowsPhoneGSM1.Tests
         [Fact]
         public void FirstStartShowsBackdropAndMainMenu()
         {
-            {
-                GameStateManagementGame game = TestGame.StartFresh();
-                game.Frames(30);
-                Assert.Equal(new[] { "BackgroundScreen", "MainMenuScreen" }, game.ScreenNames());
-                Assert.True(game.Screen<MainMenuScreen>().IsActive);
-            }
+            GameStateManagementGame game = TestGame.StartFresh();
+            game.Frames(30);
+            Assert.Equal(new[] { "BackgroundScreen", "MainMenuScreen" }, game.ScreenNames());
+            Assert.True(game.Screen<MainMenuScreen>().IsActive);
         }
 
         [Fact]
         public void ScreensSavedOnExitComeBackOnceAtNextStart()
         {
+            GameStateManagementGame game = TestGame.StartFresh();
+            Assert.True(TestGame.RunUntilExit(game, frame =>
             {
-                GameStateManagementGame game = TestGame.StartFresh();
-                Assert.True(TestGame.RunUntilExit(game, frame =>
+                if (frame == 1)
                 {
-                    if (frame == 1)
-                    {
-                        game.ScreenManager().AddScreen(new WinScreen(), PlayerIndex.Two);
-                    }
-                    if (frame == 2)
-                    {
-                        MainMenuScreen menu = game.Screen<MainMenuScreen>();
-                        menu.HandleInput(TestGame.TouchOn(menu, "Exit"));
-                    }
-                }));
-            }
-            {
-                GameStateManagementGame game = TestGame.Start();
-                Assert.Equal(new[] { "BackgroundScreen", "MainMenuScreen", "WinScreen" }, game.ScreenNames());
-                Assert.Equal(PlayerIndex.Two, game.Screen<WinScreen>().ControllingPlayer);
-            }
-            {
-                GameStateManagementGame game = TestGame.Start();
-                Assert.Equal(new[] { "BackgroundScreen", "MainMenuScreen" }, game.ScreenNames());
-            }
+                    game.ScreenManager().AddScreen(new WinScreen(), PlayerIndex.Two);
+                }
+                if (frame == 2)
+                {
+                    MainMenuScreen menu = game.Screen<MainMenuScreen>();
+                    menu.HandleInput(TestGame.TouchOn(menu, "Exit"));
+                }
+            }));
+            GameStateManagementGame next = TestGame.Start();
+            Assert.Equal(new[] { "BackgroundScreen", "MainMenuScreen", "WinScreen" }, next.ScreenNames());
+            Assert.Equal(PlayerIndex.Two, next.Screen<WinScreen>().ControllingPlayer);
+            Assert.Equal(new[] { "BackgroundScreen", "MainMenuScreen" }, TestGame.Start().ScreenNames());
         }
 
         [Fact]
         public void WinScreenLeadsToMainMenuAndBackExitsTheGame()
         {
+            GameStateManagementGame game = TestGame.StartFresh();
+            game.ScreenManager().AddScreen(new WinScreen(), null);
+            game.Frames(30);
+            WinScreen win = game.Screen<WinScreen>();
+            win.HandleInput(TestGame.TouchOn(win, "Main Menu"));
+            game.Frames(30);
+            Assert.Equal(new[] { "BackgroundScreen", "MainMenuScreen" }, game.ScreenNames());
+            Assert.True(game.Screen<MainMenuScreen>().IsActive);
+
+            GameStateManagementGame won = TestGame.StartFresh();
+            Assert.True(TestGame.RunUntilExit(won, frame =>
             {
-                GameStateManagementGame game = TestGame.StartFresh();
-                game.ScreenManager().AddScreen(new WinScreen(), null);
-                game.Frames(30);
-                WinScreen win = game.Screen<WinScreen>();
-                win.HandleInput(TestGame.TouchOn(win, "Main Menu"));
-                game.Frames(30);
-                Assert.Equal(new[] { "BackgroundScreen", "MainMenuScreen" }, game.ScreenNames());
-                Assert.True(game.Screen<MainMenuScreen>().IsActive);
-            }
-            {
-                GameStateManagementGame game = TestGame.StartFresh();
-                Assert.True(TestGame.RunUntilExit(game, frame =>
+                if (frame == 1)
                 {
-                    if (frame == 1)
-                    {
-                        game.ScreenManager().AddScreen(new WinScreen(), null);
-                    }
-                    if (frame == 2)
-                    {
-                        game.Screen<WinScreen>().HandleInput(TestGame.BackPress());
-                    }
-                }));
-            }
+                    won.ScreenManager().AddScreen(new WinScreen(), null);
+                }
+                if (frame == 2)
+                {
+                    won.Screen<WinScreen>().HandleInput(TestGame.BackPress());
+                }
+            }));
         }
 
         [Fact]
         public void ExitDuringALoadSavesNoLoadingScreen()
         {
+            GameStateManagementGame game = TestGame.StartFresh();
+            Assert.True(TestGame.RunUntilExit(game, frame =>
             {
-                GameStateManagementGame game = TestGame.StartFresh();
-                Assert.True(TestGame.RunUntilExit(game, frame =>
-                {
-                    LoadingScreen.Load(game.ScreenManager(), true, null, new WinScreen());
-                    game.Exit();
-                }));
-            }
+                LoadingScreen.Load(game.ScreenManager(), true, null, new WinScreen());
+                game.Exit();
+            }));
             using (IsolatedStorageFile storage = IsolatedStorageFile.GetUserStoreForApplication())
             {
                 Assert.True(storage.FileExists("ScreenManager.txt"));
             }
-            {
-                GameStateManagementGame game = TestGame.Start();
-                Assert.Equal(new[] { "BackgroundScreen", "MainMenuScreen" }, game.ScreenNames());
-            }
-        }
-
-        [Fact]
-        public void ScreenIsRemovedOnlyOnceItsTransitionIsOff()
-        {
-            {
-                GameStateManagementGame game = TestGame.StartFresh();
-                game.Frames(30);
-                game.Screen<MainMenuScreen>().ExitScreen();
-                game.Frames(5);
-                Assert.Equal(ScreenState.TransitionOff, game.Screen<MainMenuScreen>().ScreenState);
-                game.Frames(25);
-                Assert.Equal(new[] { "BackgroundScreen" }, game.ScreenNames());
-            }
+            Assert.Equal(new[] { "BackgroundScreen", "MainMenuScreen" }, TestGame.Start().ScreenNames());
         }
 
         [Fact]

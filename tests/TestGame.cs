@@ -24,17 +24,11 @@ namespace WindowsPhoneGSM1.Tests
         /// </summary>
         static List<Game> games = new List<Game>();
 
-        /// <summary>
-        /// Starts a game with no saved screens.
-        /// </summary>
         public static GameStateManagementGame StartFresh()
         {
             using (IsolatedStorageFile storage = IsolatedStorageFile.GetUserStoreForApplication())
             {
-                if (storage.FileExists("ScreenManager.txt"))
-                {
-                    storage.DeleteFile("ScreenManager.txt");
-                }
+                storage.DeleteFile("ScreenManager.txt");
             }
             return Start();
         }
@@ -79,15 +73,22 @@ namespace WindowsPhoneGSM1.Tests
         /// </summary>
         public static bool RunUntilExit(Game game, Action<int> eachFrame)
         {
-            FrameHook hook = new FrameHook(game, eachFrame);
-            game.Components.Add(hook);
+            int frame = 0;
+            game.Components.Add(new FrameHook(game, () =>
+            {
+                if (++frame > 300)
+                {
+                    game.Exit();
+                }
+                else
+                {
+                    eachFrame(frame);
+                }
+            }));
             game.Run();
-            return !hook.TimedOut;
+            return frame <= 300;
         }
 
-        /// <summary>
-        /// A new touch on the given entry of a menu.
-        /// </summary>
         public static InputState TouchOn(MenuScreen menu, string entryText)
         {
             MenuEntry entry = menu.MenuEntries.Single(e => e.Text == entryText);
@@ -106,26 +107,16 @@ namespace WindowsPhoneGSM1.Tests
 
         class FrameHook : GameComponent
         {
-            Action<int> eachFrame;
-            int frame;
+            Action update;
 
-            public FrameHook(Game game, Action<int> eachFrame) : base(game)
+            public FrameHook(Game game, Action update) : base(game)
             {
-                this.eachFrame = eachFrame;
+                this.update = update;
             }
-
-            public bool TimedOut { get; private set; }
 
             public override void Update(GameTime gameTime)
             {
-                frame++;
-                if (frame > 300)
-                {
-                    TimedOut = true;
-                    Game.Exit();
-                    return;
-                }
-                eachFrame(frame);
+                update();
             }
         }
     }
