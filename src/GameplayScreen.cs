@@ -39,19 +39,18 @@ namespace WindowsPhoneGSM1
         /// </summary>
         public override void LoadContent()
         {
-            if (content == null)
-            {
-                content = new ContentManager(ScreenManager.Game.Services, "Content");
-            }
+            content = new ContentManager(ScreenManager.Game.Services, "Content");
             Game game = ScreenManager.Game;
             ship = new Ship(game);
             ship.setTexture(content.Load<Texture2D>("ship"));
             game.Components.Add(ship);
+            Texture2D foodTexture = content.Load<Texture2D>("food");
+            Texture2D enemyTexture = content.Load<Texture2D>("enemy");
             for (int i = 0; i < FoodCount; i++)
             {
                 Food food = new Food(game);
                 food.setPosition(new Vector2(40 + i * 90, 100 + i % 2 * 150));
-                food.setTexture(content.Load<Texture2D>("food"));
+                food.setTexture(foodTexture);
                 foods.Add(food);
                 game.Components.Add(food);
             }
@@ -59,7 +58,7 @@ namespace WindowsPhoneGSM1
             {
                 Enemy enemy = new Enemy(game);
                 enemy.setPosition(new Vector2(80 + i * 160, 450));
-                enemy.setTexture(content.Load<Texture2D>("enemy"));
+                enemy.setTexture(enemyTexture);
                 enemies.Add(enemy);
                 game.Components.Add(enemy);
             }
