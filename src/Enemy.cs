@@ -62,13 +62,13 @@ namespace WindowsPhoneGSM1
                 position.X = width - 1;
             }
             if (position.X < 0){
-                position.X = -bounds.Height;
+                position.X = 0;
             }
             if (position.Y > height){
                 position.Y = height - 1;
             }
             if (position.Y < 0){
-                position.Y = -bounds.Width;
+                position.Y = 0;
             }
         }
 

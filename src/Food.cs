@@ -45,14 +45,13 @@ namespace WindowsPhoneGSM1
                 position.X = width - 1;
             }
             if (position.X < 0) {
-                // Left and top overflow places the item one bounds size (20 px) beyond the edge.
-                position.X = -bounds.Height;
+                position.X = 0;
             }
             if (position.Y > height) {
                 position.Y = height - 1;
             }
             if (position.Y < 0) {
-                position.Y = -bounds.Width;
+                position.Y = 0;
             }
 
         }

@@ -129,12 +129,12 @@ namespace WindowsPhoneGSM1
         }
 
         /// <summary>
-        /// True once the bounds have wholly left the screen. hitWall then puts them back against
-        /// the edge they crossed, from where the reversed momentum carries them in.
+        /// True once the position, the top-left corner of the bounds, lies outside the screen.
+        /// hitWall then puts it back on the edge it crossed and reverses the momentum.
         /// </summary>
         static bool isOutside(Rectangle bounds)
         {
-            return bounds.Right < 0 || bounds.Left > ScreenWidth || bounds.Bottom < 0 || bounds.Top > ScreenHeight;
+            return bounds.X < 0 || bounds.X > ScreenWidth || bounds.Y < 0 || bounds.Y > ScreenHeight;
         }
 
         /// <summary>

@@ -60,7 +60,7 @@ namespace WindowsPhoneGSM1
             }
             if (position.X < 0)
             {
-                position.X = 0 - size;
+                position.X = 0;
             }
             if (position.Y > height)
             {
@@ -68,7 +68,7 @@ namespace WindowsPhoneGSM1
             }
             if (position.Y < 0)
             {
-                position.Y = 0 - size;
+                position.Y = 0;
             }
         }
 

@@ -88,6 +88,19 @@ namespace WindowsPhoneGSM1.Tests
         }
 
         [Fact]
+        public void LeftAndTopWallsPutFoodAndEnemiesBackOnTheScreen()
+        {
+            GameStateManagementGame game = StartRound();
+            Food food = game.Components.OfType<Food>().First();
+            Enemy enemy = game.Components.OfType<Enemy>().First();
+            food.setPosition(new Vector2(-5, -5));
+            enemy.setPosition(new Vector2(-5, -5));
+            game.Frames(3);
+            Assert.Equal(Point.Zero, food.getBounds().Location);
+            Assert.Equal(Point.Zero, enemy.getBounds().Location);
+        }
+
+        [Fact]
         public void FoodAndEnemiesReactOnlyWithin200Pixels()
         {
             GameStateManagementGame game = TestGame.StartFresh();
