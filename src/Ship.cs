@@ -119,14 +119,14 @@ namespace WindowsPhoneGSM1
                 hitCountdown -= (float)gameTime.ElapsedGameTime.TotalSeconds;
             }
             //Check user's maneuvering
-            TouchCollection keys = TouchPanel.GetState();
+            TouchCollection touches = TouchPanel.GetState();
             // Each touch adds 1 per frame on each axis, so two fingers accelerate twice as fast.
             // Momentum never decays here. A touch level with the ship counts as a positive push.
-            foreach (TouchLocation key in keys)
+            foreach (TouchLocation touch in touches)
             {
-                if (key.State == TouchLocationState.Pressed || key.State == TouchLocationState.Moved)
+                if (touch.State == TouchLocationState.Pressed || touch.State == TouchLocationState.Moved)
                 {
-                    if (key.Position.X < position.X)
+                    if (touch.Position.X < position.X)
                     {
                         momentum.X -= 1;
                     }
@@ -134,7 +134,7 @@ namespace WindowsPhoneGSM1
                     {
                         momentum.X += 1;
                     }
-                    if (key.Position.Y < position.Y)
+                    if (touch.Position.Y < position.Y)
                     {
                         momentum.Y -= 1;
                     }
